@@ -184,11 +184,11 @@ public class GlobalData
     }
 
     /// <summary>
-    /// Life is left as it was, so lost lives carry over; speed is reset to 0.
+    /// Speed is reset to 0.
     /// </summary>
     public void InitGameData()
     {
-        mMyLife = mMyLife;
+        mMyLife = ((GlobalGameData)mGlobalGameDataLevelList[mGlobalGameDataLevelList.Count - 1])._LifeNum;
         mMyGetExp = DEFAULT_MYGETEXP;
         mMySpeed = 0;
         mTotalScore = 0;
