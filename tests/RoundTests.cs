@@ -109,10 +109,12 @@ public class RoundTests
         GlobalData data = Play.Start("CatchCharlie", 2);
         Play.ToPlay();
         data.mComboNum = 10;
+        BossCatchMosquito boss = Play.All("BossMosquito(Clone)")[0].GetComponent<BossCatchMosquito>();
+        boss.gameObject.SetActive(false);
         Play.Tap(Play.Mosquitoes()[0].transform.position);
         Assert.Equal(3, data.NowScore);
 
-        BossCatchMosquito boss = Play.All("BossMosquito(Clone)")[0].GetComponent<BossCatchMosquito>();
+        boss.gameObject.SetActive(true);
         while (boss.MosquitoHpNum > 0) Play.Tap(boss.transform.position);
         Assert.Equal(9, data.NowScore);
     }

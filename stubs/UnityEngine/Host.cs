@@ -70,7 +70,6 @@ namespace UnityEngine
                 if (mb.started) Call(mb, "Update");
             foreach (Object o in destroyQueue.ToArray())
                 if (o is GameObject go) DestroyNow(go);
-                else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
             destroyQueue.Clear();
             if (pendingScene != null) { string scene = pendingScene; pendingScene = null; Load(scene); }
             Input.EndFrame();

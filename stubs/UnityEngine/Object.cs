@@ -77,16 +77,8 @@ namespace UnityEngine
             for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    object value = f.GetValue(c);
-                    if (value is Object o && map.TryGetValue(o, out Object mapped))
+                    if (f.GetValue(c) is Object o && map.TryGetValue(o, out Object mapped))
                         f.SetValue(c, mapped);
-                    else if (value is Object[] array && array.Length > 0)
-                    {
-                        var copy = (Object[])array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy[i] is not null && map.TryGetValue(copy[i], out mapped)) copy[i] = mapped;
-                        f.SetValue(c, copy);
-                    }
                 }
         }
     }
@@ -209,18 +201,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool mEnabled = true;
-        public bool enabled
-        {
-            get { return mEnabled; }
-            set
-            {
-                bool was = mEnabled;
-                mEnabled = value;
-                if (!was && value && this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy)
-                    Host.Call(mb, "OnEnable");
-            }
-        }
+        public bool enabled = true;
     }
 
     // Awake, OnEnable, Start, Update and OnDestroy are found on the scripts' own methods by name.

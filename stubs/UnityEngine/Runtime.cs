@@ -117,18 +117,13 @@ namespace UnityEngine
     {
         public float volume = 1f;
         public bool isPlaying { get; private set; }
-        // Stand-in only: the last one-shot and its volume.
+        // Stand-in only: the last one-shot.
         public AudioClip lastOneShot;
-        public float lastOneShotVolume;
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            lastOneShot = clip;
-            lastOneShotVolume = volumeScale;
-        }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }
 
     // No sign-in or leaderboard service is reached from here: each call writes what was asked and
