@@ -47,7 +47,9 @@ public class GlobalDataTests
     [Fact]
     public void TimeBonusTextShowsWhiteWhereItIsTold()
     {
-        Play.Start("Empty").CreateTimeBounsText(new Vector3(-1300f, -200f, -5f), "+29");
+        GlobalData data = Play.Start("Empty");
+        data.mTimeBounsScoreText.Color = new Color(1f, 0.8f, 0f, 1f);
+        data.CreateTimeBounsText(new Vector3(-1300f, -200f, -5f), "+29");
 
         SpriteText text = Play.Get<SpriteText>("TimeScoreText(Clone)");
         Assert.Equal("+29", text.Text);

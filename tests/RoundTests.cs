@@ -112,11 +112,11 @@ public class RoundTests
         BossCatchMosquito boss = Play.All("BossMosquito(Clone)")[0].GetComponent<BossCatchMosquito>();
         boss.gameObject.SetActive(false);
         Play.Tap(Play.Mosquitoes()[0].transform.position);
-        Assert.Equal(3, data.NowScore);
+        Assert.Equal(new[] { 3, 3 }, new[] { data.NowScore, data.TotalScore });
 
         boss.gameObject.SetActive(true);
         while (boss.MosquitoHpNum > 0) Play.Tap(boss.transform.position);
-        Assert.Equal(9, data.NowScore);
+        Assert.Equal(new[] { 9, 9 }, new[] { data.NowScore, data.TotalScore });
     }
 
     [Fact]
@@ -212,15 +212,15 @@ public class RoundTests
     public void AFailedRoundCostsALifeAndTheGameIsOverOnlyWhenNoneIsLeft()
     {
         GlobalData data = Play.Start("CatchCharlie", 3);
+        data.mMyLife = 2;
         Play.ToPlay();
         CatchMosquito.mMosquitoState = true;
         Play.Wait(0.2f);
-        Assert.True(Play.Get<SimpleSprite>("Heart2").width > 40f);
+        Assert.True(Play.Get<SimpleSprite>("Heart1").width > 40f);
         Play.Wait(4f);
         Assert.Equal(4, data.MySpeed);
-        Assert.Equal(2, Host.Objects.Count(o => o.name.StartsWith("Heart")));
+        Assert.Equal(1, Host.Objects.Count(o => o.name.StartsWith("Heart")));
 
-        data.mMyLife = 1;
         Play.ToPlay();
         CatchMosquito.mMosquitoState = true;
         Play.Wait(4.5f);
