@@ -45,7 +45,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             foreach (Object made in map.Values)
                 if (made is Component c && !(c is Transform)) Relink(c, map);
-            Host.WakeTree(copy);
+            if (copy.activeSelf) Host.WakeTree(copy);
             return map[original];
         }
 
