@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.IO;
 using System.Xml.Serialization;
 using System;
@@ -343,8 +344,8 @@ public class GlobalData
     }
 
     /// <summary>
-    /// Every child needs all six attributes; a missing one throws, and numbers are parsed with the
-    /// device culture.
+    /// Every child needs all six attributes; a missing one throws, and decimals are read with a dot
+    /// on every device.
     /// </summary>
     void LoadCatchCharlieLevel(XmlNodeList childList)
     {
@@ -354,12 +355,12 @@ public class GlobalData
             CatchCharlieLevel levelData;
 
             levelData = new CatchCharlieLevel();
-            levelData._GameTime = float.Parse(node.Attributes["gameTime"].Value);
+            levelData._GameTime = float.Parse(node.Attributes["gameTime"].Value, CultureInfo.InvariantCulture);
             levelData._SpawnNum = int.Parse(node.Attributes["spawnNum"].Value);
             levelData._BossSpawnNum = int.Parse(node.Attributes["bossSpawnNum"].Value);
-            levelData._BossMosSpeed = float.Parse(node.Attributes["bossMosSpeed"].Value);
+            levelData._BossMosSpeed = float.Parse(node.Attributes["bossMosSpeed"].Value, CultureInfo.InvariantCulture);
             levelData._BossMosquitoHpNum = int.Parse(node.Attributes["bossMosquitoHpNum"].Value);
-            levelData._MosSpeed = float.Parse(node.Attributes["mosSpeed"].Value);
+            levelData._MosSpeed = float.Parse(node.Attributes["mosSpeed"].Value, CultureInfo.InvariantCulture);
             mCatchCharlieLevelList.Add(levelData);
         }
     }

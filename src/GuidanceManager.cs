@@ -63,8 +63,8 @@ public class GuidanceManager : MonoBehaviour {
             });
         }
 
-        // This achievement is keyed on a miss count of at least 350.
-        if (mGlobalData.MissCount >= 350)
+        // A run finished without a single miss earns the perfect job.
+        if (mGlobalData.MissCount == 0)
         {
             Social.ReportProgress("YOUR_ACHIEVEMENT_ID_PERFECT_JOB", 100.0f, (bool success) =>
             {

@@ -17,6 +17,18 @@ public class GlobalDataTests
         Assert.Same(data.GetCatchCharlieLevel(4), data.GetCatchCharlieLevel(49));
         Assert.Equal(3, data.mMyLife);
         Assert.Equal(40, data.mGatherMaxScore);
+
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            data = Play.Start("Empty");
+            Assert.Equal(1.2f, data.GetCatchCharlieLevel(2)._MosSpeed);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class GuidanceTests
         File.Delete("PlayerPrefs.txt");
         GlobalData data = Play.Start("Empty");
         data.TotalScore = 120;
-        data.MissCount = 350;
+        data.MissCount = 0;
         Host.Start("Guidance");
         Play.Wait(0.1f);
 
@@ -23,7 +23,7 @@ public class GuidanceTests
         Assert.Contains("YOUR_ACHIEVEMENT_ID_PERFECT_JOB", said);
 
         data.TotalScore = 80;
-        data.MissCount = 349;
+        data.MissCount = 1;
         Play.Output.GetStringBuilder().Clear();
         Host.Start("Guidance");
         Play.Wait(0.1f);
