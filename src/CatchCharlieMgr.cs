@@ -69,7 +69,7 @@ public class CatchCharlieMgr : MonoBehaviour
 		// reaches zero.
 		mCurrentCatchCount = mLevelData._BossSpawnNum + mLevelData._SpawnNum;
 		
-		mReadyTime = 2.0f;
+		mReadyTime = GlobalData.GAME_READY_TIME;
 		
 		mState = INGAMESTATE.Ingame_Ready;        
 			
@@ -152,7 +152,7 @@ public class CatchCharlieMgr : MonoBehaviour
 			if(( mReadyTime -= Time.deltaTime ) <= 0.0f)
 			{
 				mState = INGAMESTATE.Ingame_Result;
-				mReadyTime = 2.3f;
+				mReadyTime = GlobalData.GAME_RESULT_TIME;
 				SoundManager.GetInstance().InGameBGMVolume(mGlobalData.mAudioVoulme * 0.5f, false);
 				CatchMosquito.mMosquitoState = false;
 			}			
@@ -298,7 +298,7 @@ public class CatchCharlieMgr : MonoBehaviour
 				{
 					mState = INGAMESTATE.Ingame_End;
 					mResut = GMARESUT.Game_Succed;
-					mReadyTime = 1.0f;
+					mReadyTime = GlobalData.GAME_END_TIME;
 					
 					// Clearing the round early adds (mGatherMaxScore - mGameTime) as a bonus and
 					// starts the score count-up effect.
@@ -345,7 +345,7 @@ public class CatchCharlieMgr : MonoBehaviour
 			{
 				mState = INGAMESTATE.Ingame_End;
 				mResut = GMARESUT.Game_Fail;
-				mReadyTime = 1.0f;
+				mReadyTime = GlobalData.GAME_END_TIME;
 				
 				mLifeMgr.FaildLife();
 			}
@@ -368,7 +368,7 @@ public class CatchCharlieMgr : MonoBehaviour
 		{
 			mState = INGAMESTATE.Ingame_End;
 			mResut = GMARESUT.Game_Fail;
-			mReadyTime = 1.0f;
+			mReadyTime = GlobalData.GAME_END_TIME;
 			
 			mLifeMgr.FaildLife();
 			
@@ -388,7 +388,7 @@ public class CatchCharlieMgr : MonoBehaviour
 			CatchMosquito mos = (CatchMosquito)Instantiate(mMosquito,
 															new Vector3(x,
 															y,
-															10.0f),Quaternion.identity);
+															GlobalData.GAME_SPRITE_DEPTH),Quaternion.identity);
 			// A MeshCollider is added so the touch raycast can hit the spawned sprite.
 			mos.gameObject.AddComponent< MeshCollider >();
 			
@@ -406,7 +406,7 @@ public class CatchCharlieMgr : MonoBehaviour
 			BossCatchMosquito mos = (BossCatchMosquito)Instantiate(mBossMosquito,
 															new Vector3(x,
 															y,
-															10.0f),Quaternion.identity);
+															GlobalData.GAME_SPRITE_DEPTH),Quaternion.identity);
 			mos.gameObject.AddComponent< MeshCollider >();
 			
 			mos.MoveSpeed = mLevelData._BossMosSpeed;

@@ -292,7 +292,7 @@ public class GlobalData
         // Centered on the 720x1024 logical screen, which is y-down, so y is negative.
         pos.x = mScreenSize.x / 2;
         pos.y = -(mScreenSize.y / 2);
-        pos.z = 5f;
+        pos.z = GAME_EFFECT_DEPTH;
         return (GameObject)UnityEngine.Object.Instantiate(mUIGo, pos, Quaternion.identity);
     }
 
@@ -302,7 +302,7 @@ public class GlobalData
         Vector3 pos;
         pos.x = mScreenSize.x / 2;
         pos.y = -(mScreenSize.y / 2);
-        pos.z = 5f;
+        pos.z = GAME_EFFECT_DEPTH;
         return (GameObject)UnityEngine.Object.Instantiate(mUIReady, pos, Quaternion.identity);
     }
 
