@@ -243,17 +243,15 @@ public class CatchCharlieMgr : MonoBehaviour
 					--bossMos.MosquitoHpNum;
 					if(bossMos.MosquitoHpNum <= 0)
 					{
-						BossCatchMosquito mos = (BossCatchMosquito)hit.collider.GetComponent(typeof(BossCatchMosquito));
-						
 						// A dead boss is handled once, so extra taps on the fading body do not
 						// lower the catch count again.
-						if(mos.Life == false)
+						if(bossMos.Life == false)
 						{
 							return;
 						}
 						
-						mos.Life = false;
-						mos.MosquitoSound(false);
+						bossMos.Life = false;
+						bossMos.MosquitoSound(false);
 						
 						// add Sound
 						SoundManager.GetInstance().OneShotBalloonSound(mGlobalData.mAudioVoulme);
@@ -350,7 +348,7 @@ public class CatchCharlieMgr : MonoBehaviour
 				mLifeMgr.FaildLife();
 			}
 			
-			mScoreText.Text = "" + mGlobalData.TotalScore + "";	
+			mScoreText.Text = "" + mGlobalData.TotalScore;	
 			
 			ComboBarCheck();
 		}

@@ -234,7 +234,6 @@ public class GlobalData
         else
         {
             mNowScore = 0;
-            string sceneName = mSceneList[0];
             SceneManager.LoadScene("CatchCharlie");
             // The speed goes up after the load call because LoadScene takes effect at the end of
             // the frame, so the new scene's Start sees the raised value.
@@ -412,7 +411,7 @@ public class GlobalData
     public MessageBoxMgr CreateMessageBox(string msg, MessageBoxMgr.MSGBOX_TYPE type)
     {
         MessageBoxMgr message;
-        message = (MessageBoxMgr)UnityEngine.Object.Instantiate(mMessageBox, new Vector3((float)-1288.249, (float)-302.4102, -25), Quaternion.identity);
+        message = (MessageBoxMgr)UnityEngine.Object.Instantiate(mMessageBox, new Vector3(-1288.249f, -302.4102f, -25), Quaternion.identity);
         message.CreateMessageBox(msg, type);
         return message;
     }
