@@ -173,12 +173,12 @@ public class GlobalData
         mUIReady = (GameObject)Resources.Load("Prefabs/UI_Ready");
         mUIGo = (GameObject)Resources.Load("Prefabs/UI_Go");
         mComboText = (GameObject)Resources.Load("Prefabs/ComboGroup");
-        GameObject bonus = (GameObject)Resources.Load("Prefabs/BonusScoreText");
-        mAnimBounsScoreText = (SpriteText)bonus.GetComponent(typeof(SpriteText));
-        bonus = (GameObject)Resources.Load("Prefabs/TimeScoreText");
-        mTimeBounsScoreText = (SpriteText)bonus.GetComponent(typeof(SpriteText));
-        bonus = (GameObject)Resources.Load("Prefabs/MessageBox");
-        mMessageBox = (MessageBoxMgr)bonus.GetComponent(typeof(MessageBoxMgr));
+        GameObject prefab = (GameObject)Resources.Load("Prefabs/BonusScoreText");
+        mAnimBounsScoreText = (SpriteText)prefab.GetComponent(typeof(SpriteText));
+        prefab = (GameObject)Resources.Load("Prefabs/TimeScoreText");
+        mTimeBounsScoreText = (SpriteText)prefab.GetComponent(typeof(SpriteText));
+        prefab = (GameObject)Resources.Load("Prefabs/MessageBox");
+        mMessageBox = (MessageBoxMgr)prefab.GetComponent(typeof(MessageBoxMgr));
         
         LoadLevleData();
 
@@ -386,18 +386,18 @@ public class GlobalData
     //레벨 데이터 가져오기
     public CatchCharlieLevel GetCatchCharlieLevel(int level)
     {
-        CatchCharlieLevel mlevel;
+        CatchCharlieLevel levelData;
         // Levels past the end of the table reuse the last entry; level 0 or below would index out
         // of range.
         if (level >= mCatchCharlieLevelList.Count)
         {
-            mlevel = (CatchCharlieLevel)mCatchCharlieLevelList[mCatchCharlieLevelList.Count - 1];
+            levelData = (CatchCharlieLevel)mCatchCharlieLevelList[mCatchCharlieLevelList.Count - 1];
         }
         else
         {
-            mlevel = (CatchCharlieLevel)mCatchCharlieLevelList[level - 1];
+            levelData = (CatchCharlieLevel)mCatchCharlieLevelList[level - 1];
         }
-        return mlevel;
+        return levelData;
     }
 
     //시간 보너스 띄우기
